@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class SliderLR : MonoBehaviour
+{
+	public GameObject part1, part2, part3;
+	/// <summary>
+	/// empty allows one step per release. Without it the checks would cascade, e.g. part1→part3,
+	/// then part3→part2 in the same release.
+	/// </summary>
+	bool empty;
+
+	void OnMouseDown()
+	{
+		if (PlayerPrefs.GetInt("SoundBoolean") == 0)
+		{
+			gameObject.GetComponent<AudioSource>().Play();
+		}
+		gameObject.GetComponent<SpriteRenderer>().color = new Color(0.6f, 0.6f, 0.6f, 1f);
+		empty = true;
+	}
+
+	void OnMouseUp()
+	{
+		gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+		// Left cycles 1→3→2→1 and right cycles 1→2→3→1; exactly one part is expected to be active.
+		if (gameObject.name == "LeftSlider")
+		{
+			if ((part1.activeSelf) && (empty))
+			{
+				part1.SetActive(false);
+				part3.SetActive(true);
+				empty = false;
+			}
+			if ((part2.activeSelf) && (empty))
+			{
+				part2.SetActive(false);
+				part1.SetActive(true);
+				empty = false;
+			}
+			if ((part3.activeSelf) && (empty))
+			{
+				part3.SetActive(false);
+				part2.SetActive(true);
+				empty = false;
+			}
+		}
+		if (gameObject.name == "RightSlider")
+		{
+			if ((part1.activeSelf) && (empty))
+			{
+				part1.SetActive(false);
+				part2.SetActive(true);
+				empty = false;
+			}
+			if ((part2.activeSelf) && (empty))
+			{
+				part2.SetActive(false);
+				part3.SetActive(true);
+				empty = false;
+			}
+			if ((part3.activeSelf) && (empty))
+			{
+				part3.SetActive(false);
+				part1.SetActive(true);
+				empty = false;
+			}
+		}
+
+	}
+}
