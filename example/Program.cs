@@ -11,6 +11,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
 		Engine.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
 		Engine.Step();
@@ -54,7 +55,7 @@ public static class Program
 
 	static float Number(string text)
 	{
-		return float.Parse(text, CultureInfo.InvariantCulture);
+		return float.Parse(text);
 	}
 
 	// A UI button's click: the public method of that name on the object's script, in this frame.
@@ -105,7 +106,7 @@ public static class Program
 				parts += " line " + lineRenderer.GetPosition(0) + " to " + lineRenderer.GetPosition(1) + (lineRenderer.material == null ? "" : " " + lineRenderer.material.name);
 			}
 			float angle = (obj.transform.rotation.eulerAngles.z % 360f + 540f) % 360f - 180f;
-			Console.WriteLine(obj.name + " " + obj.transform.position + " " + angle.ToString("0.#", CultureInfo.InvariantCulture) + "°" + parts);
+			Console.WriteLine(obj.name + " " + obj.transform.position + " " + angle.ToString("0.#") + "°" + parts);
 		}
 	}
 }

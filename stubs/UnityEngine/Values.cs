@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not the engine itself): vectors, angles, colours and maths.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -40,7 +41,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("({0:0.###}, {1:0.###})", x, y);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", x, y);
 		}
 	}
 
@@ -78,7 +79,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("({0:0.###}, {1:0.###}, {2:0.###})", x, y, z);
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", x, y, z);
 		}
 	}
 
@@ -142,7 +143,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("RGBA({0:0.0##}, {1:0.0##}, {2:0.0##}, {3:0.0##})", r, g, b, a);
+			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:0.0##}, {1:0.0##}, {2:0.0##}, {3:0.0##})", r, g, b, a);
 		}
 
 		public static Color white
