@@ -211,14 +211,15 @@ public class GameTests
 	{
 		Load(1);
 		GameObject pause = GameObject.Find("PauseButton");
+		string[] pauseControls = new[] { "RestartButton", "SmallPlayButton", "MenuButton", "BlackLine" };
 		Tap(3.5f, 2.5f);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(pause.GetComponent<SpriteRenderer>().enabled || pause.GetComponent<CircleCollider2D>().enabled);
-		Assert.All(new[] { "RestartButton", "SmallPlayButton", "MenuButton", "BlackLine" }, name => Assert.NotNull(GameObject.Find(name)));
+		Assert.All(pauseControls, name => Assert.NotNull(GameObject.Find(name)));
 		Tap(3.5f, 2.5f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(pause.GetComponent<SpriteRenderer>().enabled && pause.GetComponent<CircleCollider2D>().enabled);
-		Assert.All(new[] { "RestartButton", "SmallPlayButton", "MenuButton", "BlackLine" }, name => Assert.Null(GameObject.Find(name)));
+		Assert.All(pauseControls, name => Assert.Null(GameObject.Find(name)));
 		Assert.Contains("sound: PauseButton\n", Said());
 	}
 
