@@ -25,12 +25,12 @@ public class BirdControllerLine : MonoBehaviour
 	void Update()
 	{
 		// The order of these two checks makes the target alternate: at marker1 it becomes marker2,
-		// and at marker2 it becomes marker1.
-		if (Vector3.Distance(gameObject.transform.position, target.transform.position) < 0.5f)
+		// and at marker2 it becomes marker1. A hit bird targets itself and so stops stepping.
+		if (target != gameObject && Vector3.Distance(gameObject.transform.position, target.transform.position) < 0.5f)
 		{
 			target = marker1;
 		}
-		if (Vector3.Distance(gameObject.transform.position, target.transform.position) < 0.5f)
+		if (target != gameObject && Vector3.Distance(gameObject.transform.position, target.transform.position) < 0.5f)
 		{
 			target = marker2;
 		}

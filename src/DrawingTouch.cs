@@ -96,7 +96,7 @@ public class DrawingTouch : MonoBehaviour
 		// A drag shorter than 0.08 world units from the press point gets no collider.
 		if (Vector2.Distance(emptyPos.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) < 0.08)                     //если расстояние от emptyPos до позиции мыши меньше 0.08
 		{
-			Destroy(line);                                                                                //удалить линию
+			Destroy(line.gameObject);                                                                     //удалить линию
 		}
 		if (Vector2.Distance(emptyPos.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) >= 0.08)                    //если расстояние от emptyPos до позиции мыши больше или равно 0.08
 		{

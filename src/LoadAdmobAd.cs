@@ -59,6 +59,8 @@ public class LoadAdmobAd : MonoBehaviour
     public void LoadAdmobInterstitial()
     {
          string id = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
+          // Any earlier interstitial is destroyed first, as with the banner, so none is left behind.
+          DestroyAdmobInterstitial();
           interstitial = new InterstitialAd(id);
           AdRequest request = new AdRequest.Builder().Build();
           interstitial.LoadAd(request);
@@ -67,7 +69,7 @@ public class LoadAdmobAd : MonoBehaviour
 
     public void DestroyAdmobInterstitial()
     {
-        if (interstitial.IsLoaded())
+        if (interstitial != null)
         {
             interstitial.Destroy();
         }

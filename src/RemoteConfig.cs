@@ -24,8 +24,8 @@ public class RemoteConfig : MonoBehaviour
     }
     private void Start()
     {
-        // ContinueWith runs this callback on a task thread, so everything it reaches, including
-        // the ad setup, starts off Unity's main thread.
+        // Both callbacks run on Unity's main thread through its synchronization context, so the ad
+        // setup they reach starts there.
         FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task =>
     {
         dependencyStatus = task.Result;
@@ -38,7 +38,7 @@ public class RemoteConfig : MonoBehaviour
             Debug.LogError(
             "Could not resolve all Firebase dependencies: " + dependencyStatus);
         }
-    });
+    }, TaskScheduler.FromCurrentSynchronizationContext());
     }
     void InitializeFirebase()
     {
@@ -60,7 +60,7 @@ public class RemoteConfig : MonoBehaviour
         Debug.Log("Fetching data...");
         System.Threading.Tasks.Task fetchTask =
         FirebaseRemoteConfig.FetchAsync();
-        fetchTask.ContinueWith(FetchComplete);
+        fetchTask.ContinueWith(FetchComplete, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     void FetchComplete(Task fetchTask)

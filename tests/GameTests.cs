@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -72,12 +71,6 @@ public class GameTests
 		return string.Concat(said.Split('\n').Where(line => Regex.IsMatch(line, "^(sound|animation|ads|scene loaded): ")).Select(line => line + "\n"));
 	}
 
-	// Waits for a line from RemoteConfig's task thread.
-	void WaitFor(string text)
-	{
-		Assert.True(SpinWait.SpinUntil(() => output.ToString().Contains(text), 5000), output.ToString());
-	}
-
 	[Fact]
 	public void StartBuildsTheNamedSceneAndTakesTypedCommands()
 	{
@@ -113,7 +106,7 @@ public class GameTests
 	{
 		Load(1);
 		Drag(0f, 0f, 0.05f, 0f);
-		Assert.Null(Last("Line").GetComponent<LineRenderer>());
+		Assert.Null(Last("Line"));
 		Assert.Null(Last("Collider"));
 		Assert.DoesNotContain("sound", Said());
 		Drag(0f, 0f, -1f, 1f);
@@ -204,6 +197,9 @@ public class GameTests
 		Assert.Equal("DeadBird", GameObject.Find("BirdLineSprite").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.False(bird.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal("sound: BirdLine\n", Said());
+		float x = bird.transform.position.x;
+		Frames(5);
+		Assert.Equal(x, bird.transform.position.x);
 	}
 
 	[Fact]
@@ -336,19 +332,20 @@ public class GameTests
 	[Fact]
 	public void RemoteFlagTurnsAdsOnOnlyAfterASuccessfulFetch()
 	{
-		// Lets the fetches of earlier tests' scenes finish first.
-		Thread.Sleep(300);
-		output.GetStringBuilder().Clear();
 		Load(1);
-		WaitFor("Fetch failed for unknown reason");
+		Assert.Contains("Fetch failed for unknown reason", output.ToString());
 		LoadAdmobAd.Instance.ShowInterstitial();
 		Assert.DoesNotContain("ads: banner", output.ToString());
 		Assert.DoesNotContain("shown", output.ToString());
 		string config = Path.Combine(prefsFolder, "remote-config.txt");
 		File.WriteAllText(config, "config_adDisplayAmazon=true\n");
 		Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", config);
-		Load(1);
-		WaitFor("ads: banner shown at Bottom");
+		// While the test holds the output's lock no other thread can write: the ads must come from the frame.
+		lock (Console.Out)
+		{
+			Load(1);
+			Assert.Contains("ads: banner shown at Bottom", output.ToString());
+		}
 		Assert.Contains("adDisplay:True", output.ToString());
 	}
 

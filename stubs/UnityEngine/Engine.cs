@@ -1,9 +1,11 @@
 // Stand-in for the Unity engine (not the engine itself): the frame loop, time, pointer input, plain
 // physics, scene loads, PlayerPrefs and the log. The host registers the scenes and steps the frames.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -16,15 +18,17 @@ namespace UnityEngine
 		internal static int loadedScene, pendingScene = -1;
 		static GameObject pressed;
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		static readonly MainThreadContext mainThread = new MainThreadContext();
 
 		public static IReadOnlyList<GameObject> sceneObjects
 		{
 			get { return objects; }
 		}
 
-		// Drops every object and builds the scene at once.
+		// Drops every object and builds the scene at once, on the main thread.
 		public static void Load(int index)
 		{
+			SynchronizationContext.SetSynchronizationContext(mainThread);
 			objects.Clear();
 			toDestroy.Clear();
 			touching.Clear();
@@ -41,7 +45,8 @@ namespace UnityEngine
 			objects.Remove(prefab);
 		}
 
-		// One frame: pointer, mouse messages, Start/Update, physics, destroys, a pending scene load.
+		// One frame: pointer, mouse messages, Start/Update, what was posted to the main thread, physics,
+		// destroys, a pending scene load.
 		public static void Step()
 		{
 			Input.NextFrame();
@@ -70,6 +75,7 @@ namespace UnityEngine
 					}
 				}
 			}
+			mainThread.Run();
 			Physics();
 			foreach (Object obj in toDestroy)
 			{
@@ -145,6 +151,25 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+		}
+	}
+
+	// What other threads post to the main thread, run once a frame after Update.
+	class MainThreadContext : SynchronizationContext
+	{
+		readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+
+		public override void Post(SendOrPostCallback callback, object state)
+		{
+			posted.Enqueue(() => callback(state));
+		}
+
+		internal void Run()
+		{
+			while (posted.TryDequeue(out Action action))
+			{
+				action();
+			}
 		}
 	}
 
