@@ -42,8 +42,7 @@ public class BirdControllerLine : MonoBehaviour
 			{
 				// Steps by speed per frame on each axis separately, not scaled by deltaTime.
 				gameObject.transform.position = new Vector3(transform.position.x + speed, transform.position.y, transform.position.z);
-				// 57.29578 converts radians to degrees.
-				gameObject.transform.rotation = Quaternion.Euler(0.0f, 0.0f, atan2 * 57.29578f);
+				gameObject.transform.rotation = Quaternion.Euler(0.0f, 0.0f, atan2 * Mathf.Rad2Deg);
 			}
 
 			if (gameObject.transform.position.x > target.transform.position.x)
@@ -51,7 +50,7 @@ public class BirdControllerLine : MonoBehaviour
 				gameObject.transform.position = new Vector3(transform.position.x - speed, transform.position.y, transform.position.z);
 				// A 180° turn around X mirrors the sprite when moving left instead of turning it
 				// upside down; the angle is negated to match.
-				gameObject.transform.rotation = Quaternion.Euler(180.0f, 0.0f, -atan2 * 57.29578f);
+				gameObject.transform.rotation = Quaternion.Euler(180.0f, 0.0f, -atan2 * Mathf.Rad2Deg);
 			}
 			if (gameObject.transform.position.y < target.transform.position.y)
 			{

@@ -125,8 +125,7 @@ public class DrawingTouch : MonoBehaviour
 			{
 				z *= -1.0f;
 			}
-			// Radians to degrees.
-			z = 57.29578f * Mathf.Atan(z);
+			z = Mathf.Rad2Deg * Mathf.Atan(z);
 			collider.transform.Rotate(0f, 0f, z);
 
 		}
