@@ -8,8 +8,7 @@ public class BirdControllerCircle : MonoBehaviour
 
 	public GameObject birdAnimation;
 	public Sprite deadBird;
-	private Transform p;
-	bool empty = true;
+	bool rotating = true;
 	public Animation curtain;
 	public float rotationalSpeed = 1.0f;
 	float time = 1.0f;
@@ -19,10 +18,9 @@ public class BirdControllerCircle : MonoBehaviour
 		if (Time.timeScale > 0.0f)
 		{
 			// The parent stops rotating once the bird is hit.
-			if (empty)
+			if (rotating)
 			{
-				p = transform.parent;
-				p.transform.Rotate(0.0f, 0.0f, -rotationalSpeed);                        //бонус повороты
+				transform.parent.Rotate(0.0f, 0.0f, -rotationalSpeed);                        //бонус повороты
 			}
 			// time starts at 1.0, so the countdown runs only after a hit sets 0.3. At 0.1 per
 			// second the curtain closes about 1 s after the hit, and the reload follows about 1.2
@@ -46,7 +44,7 @@ public class BirdControllerCircle : MonoBehaviour
 	{
 		if (collider.gameObject.tag == "Ball")
 		{
-			empty = false;
+			rotating = false;
 			birdAnimation.GetComponent<SpriteRenderer>().sprite = deadBird;
 			if (PlayerPrefs.GetInt("SoundBoolean") == 0)
 			{

@@ -11,7 +11,7 @@ public class DrawingTouch : MonoBehaviour
 	private Vector3 mousePos, startPos, endPos;
 	public Transform emptyPos;
 	public Material lineMaterial;
-	bool empty = true, d = true;
+	bool empty = true;
 
 
 	void Start()

@@ -8,7 +8,7 @@ public class SoundButton : MonoBehaviour
 	/// read; a missing key reads as 0, so sound on.
 	/// </summary>
 	int numberOfTouch;
-	float a = 1.0f;
+	float cooldown = 1.0f;
 	void Start()
 	{
 		if (PlayerPrefs.GetInt("SoundBoolean") == 0)
@@ -25,13 +25,13 @@ public class SoundButton : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		// a is a cooldown: reset to 1 on each toggle and lowered by 0.1 per frame, so further taps
+		// cooldown is reset to 1 on each toggle and lowered by 0.1 per frame, so further taps
 		// are ignored for about 10 frames.
-		if (a <= 0)
+		if (cooldown <= 0)
 		{
 			if (numberOfTouch == 0)
 			{
-				a = 1.0f;
+				cooldown = 1.0f;
 				numberOfTouch = 1;
 				gameObject.GetComponent<AudioSource>().Play();
 				gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0.3f);
@@ -40,7 +40,7 @@ public class SoundButton : MonoBehaviour
 			}
 			else if (numberOfTouch == 1)
 			{
-				a = 1.0f;
+				cooldown = 1.0f;
 				numberOfTouch = 0;
 				gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);
 				PlayerPrefs.SetInt("SoundBoolean", 0);
@@ -52,9 +52,9 @@ public class SoundButton : MonoBehaviour
 
 	void Update()
 	{
-		if (a >= 0)
+		if (cooldown >= 0)
 		{
-			a -= 0.1f;
+			cooldown -= 0.1f;
 		}
 	}
 }
