@@ -21,7 +21,7 @@ public class SliderLR : MonoBehaviour
 
 	void OnMouseUp()
 	{
-		gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+		gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 		// Left cycles 1→3→2→1 and right cycles 1→2→3→1; exactly one part is expected to be active.
 		if (gameObject.name == "LeftSlider")
 		{

@@ -14,7 +14,7 @@ public class SoundButton : MonoBehaviour
 		if (PlayerPrefs.GetInt("SoundBoolean") == 0)
 		{
 			numberOfTouch = 0;
-			gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);
+			gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 		}
 		if (PlayerPrefs.GetInt("SoundBoolean") == 1)
 		{
@@ -42,7 +42,7 @@ public class SoundButton : MonoBehaviour
 			{
 				cooldown = 1.0f;
 				numberOfTouch = 0;
-				gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);
+				gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 				PlayerPrefs.SetInt("SoundBoolean", 0);
 				PlayerPrefs.Save();
 			}
