@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, then the branches they rest on. The scenes are the start's,
+// One test for each thing the game does, then the branches they rest on. The scenes are the start's,
 // run frame by frame in the engine stand-in; the pointer and overlaps come from the stand-in.
 using System;
 using System.IO;

@@ -77,7 +77,7 @@ namespace UnityEngine
 
 		internal override float Distance(Vector2 point)
 		{
-			Vector3 local = Transform.Turn((Vector3)point - transform.position, -transform.rotation.eulerAngles.z);
+			Vector3 local = Transform.Turn(point - transform.position, -transform.rotation.eulerAngles.z);
 			float dx = Math.Max(0f, Math.Abs(local.x) - size.x / 2f), dy = Math.Max(0f, Math.Abs(local.y) - size.y / 2f);
 			return (float)Math.Sqrt(dx * dx + dy * dy);
 		}
